@@ -22,8 +22,7 @@ public class Anchor : MonoBehaviour
     {
 
         zrotation += 20f * Time.deltaTime;
-        // Turns 10 degrees each frame, so the spin rate depends on the frame rate.
-        gameObject.transform.Rotate(0,0,10);
+        gameObject.transform.rotation = Quaternion.Euler(0, 0, zrotation);
     }
 
     public void activateChildren(){

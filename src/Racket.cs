@@ -27,9 +27,7 @@ public class Racket : MonoBehaviour
     void FixedUpdate()
     {
         AxisH = Input.GetAxisRaw("Horizontal");
-        // Multiplying by fixedDeltaTime scales speed down: 5 with a 0.02 s step moves 0.1 units
-        // per second.
-        rigidbody.velocity = Vector2.right * AxisH * Time.fixedDeltaTime * speed;
+        rigidbody.velocity = Vector2.right * AxisH * speed;
     }
 
     public void StartAutopilot(){
