@@ -86,11 +86,11 @@ public class Ball : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter2D(Collider2D col)
     {
-        GameObject scoreobj = GameObject.FindGameObjectWithTag("Lives");
-        scoreobj.GetComponent<Lives>().SubLives();
+        GameObject livesobj = GameObject.FindGameObjectWithTag("Lives");
+        livesobj.GetComponent<Lives>().SubLives();
         Instantiate(smoke, transform.position, Quaternion.identity);
 
-        if (scoreobj.GetComponent<Lives>().GetLives() > 0)
+        if (livesobj.GetComponent<Lives>().GetLives() > 0)
         {
             // A new ball spawns while lives remain. Otherwise game over is shown.
             Instantiate(this);
