@@ -69,13 +69,11 @@ public class Ball : MonoBehaviour
             }
             else
             {
-                Vector2 velocity = rigidbody.velocity;
                 // A nearly flat bounce off a wall or block gets a small upward y. LateUpdate then
                 // rescales the velocity to full speed.
-                if (Mathf.Abs(velocity.y) < 0.05f)
+                if (Mathf.Abs(rigidbody.velocity.y) < 0.05f)
                 {
-                    float x = Random.Range(0.05f, 0.15f);
-                    rigidbody.velocity = new Vector2(rigidbody.velocity.x, x);
+                    rigidbody.velocity = new Vector2(rigidbody.velocity.x, Random.Range(0.05f, 0.15f));
                 }
             }
         }
