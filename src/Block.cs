@@ -55,9 +55,8 @@ public class Block : MonoBehaviour
     {
         // Alpha is the remaining HP fraction, so MaxHP 3 after one hit gives 0.67. MaxHP must be
         // above zero.
-        float t = (float)currentHP / (float)MaxHP;
         Color c = renderer.color;
-        c.a = t;
+        c.a = (float)currentHP / MaxHP;
         renderer.color = c;
     }
 }
